@@ -145,4 +145,12 @@ namespace SerialKommunikationAgv {
             regleraTill = p;
         }
     }
+
+    class Force {
+        public Vector2 f, p;
+    }
+
+    class Hjul {
+        public Vector2 position;
+    }
 }
