@@ -168,7 +168,7 @@ namespace SerialKommunikationAgv {
             // motor2_track
             // 
             this.motor2_track.Location = new System.Drawing.Point(0, 44);
-            this.motor2_track.Maximum = 256;
+            this.motor2_track.Maximum = 255;
             this.motor2_track.Minimum = 128;
             this.motor2_track.Name = "motor2_track";
             this.motor2_track.Size = new System.Drawing.Size(148, 44);
@@ -430,11 +430,11 @@ namespace SerialKommunikationAgv {
             // 
             this.antalMedelRotRegulatorTrack.Location = new System.Drawing.Point(920, 725);
             this.antalMedelRotRegulatorTrack.Maximum = 1000;
-            this.antalMedelRotRegulatorTrack.Minimum = 0;
+            this.antalMedelRotRegulatorTrack.Minimum = 1;
             this.antalMedelRotRegulatorTrack.Name = "antalMedelRotRegulatorTrack";
             this.antalMedelRotRegulatorTrack.Size = new System.Drawing.Size(148, 44);
             this.antalMedelRotRegulatorTrack.TabIndex = 38;
-            this.antalMedelRotRegulatorTrack.Value = 0;
+            this.antalMedelRotRegulatorTrack.Value = 1;
             this.antalMedelRotRegulatorTrack.Scroll += new System.EventHandler(this.antalMedelRotRegulatorTrack_Scroll);
             // 
             // label6

@@ -98,7 +98,7 @@ namespace SerialKommunikationAgv
 
 		public void ShowFrame(int id)
 		{
-			if (id >= previousframes.Count || id <= 0)
+			if (id >= previousframes.Count || id < 0)
 				return;
 			showFrame = previousframes[id];
 			Refresh();
