@@ -46,22 +46,18 @@ namespace SerialKommunikationAgv
 
         /// <summary>
         /// Adds v to a ring of oldData.Length slots. It updates sum from the new value and the
-        /// value in the next slot, and returns sum divided by the full array length. A zero-length
+        /// value it overwrites, and returns sum divided by the full array length. A zero-length
         /// array throws on the first Add.
         /// </summary>
         public float Add(float v)
         {
             // flytta in i oldData på plats index
             // plussa v till sum
-            // subtrahera index + 1 (eller första om vi är i slutet)
+            // subtrahera värdet som skrivs över
 
             sum += v;
+            sum -= oldData[index];
             oldData[index] = v;
-            // At the last slot, the next slot is slot 0.
-            if (index == oldData.Length - 1)
-                sum -= oldData[0];
-            else
-                sum -= oldData[index + 1];
             index++;
             if (index == oldData.Length)
                 index = 0;
@@ -97,6 +93,15 @@ namespace SerialKommunikationAgv
         byte pcToAgvId;
         Vector2 regleraTill = null;
         Stopwatch stopwatch = new Stopwatch();
+        // Laser faults in a row; a good report resets it.
+        int failed = 0;
+
+        public event TextEvent DataSent;
+
+        public bool IsOpen
+        {
+            get { return serialPort.IsOpen; }
+        }
 
         public AgvControllerSerial(AgvModel am)
             : base(am)
@@ -155,9 +160,6 @@ namespace SerialKommunikationAgv
             serialPort.Read(data, 0, data.Length); // Skriv över och läs in
             readBuffer.AddRange(data); // lägg till resten i vårt eget smt
 
-            // failed is local, so it counts laser faults only among frames handled in this one
-            // call, and it starts at 0 each time.
-            int failed = 0;
             // Kolla om vi har fler kommandon i bufferten som inte är lästa än
             while (readBuffer.Count > 2 && readBuffer[0] == 3 && readBuffer.Count - 1 >= readBuffer[1])
             {
@@ -196,7 +198,7 @@ namespace SerialKommunikationAgv
                             NyaRegulatorn.rotOut = 0f;
                             failed++;
                             PrintText(reflexer + " reflekt, qual: " + badeffektiv + " #" + failed + "\r\n");
-                            // The stop comes on the sixth fault in a row within this call.
+                            // The stop comes on the sixth fault in a row.
                             if(failed > 5)
                             {
                                 PrintText("10 laserfel\r\n");
@@ -241,6 +243,7 @@ namespace SerialKommunikationAgv
                 {
                     serialPort.Write(toSend, 0, toSend.Length);
                 }
+                Raise(DataSent, GetNiceFormatedTextFromData(toSend));
             }
         }
 

@@ -22,6 +22,8 @@ namespace SerialKommunikationAgv {
 
             serialController = new AgvControllerSerial(agv);
             serialController.WriteStuff += new AgvController.TextEvent(serialController_WriteStuff);
+            serialController.DataSent += new AgvController.TextEvent(serialController_DataSent);
+            simulatorController = new AgvControllerSimulator(agv);
 
             agv.position = new Vector2(150, 150);
            
@@ -56,31 +58,37 @@ namespace SerialKommunikationAgv {
 
         void mapView1_NewPointToNavigateTo(Vector2 p) {
             serialController.NavigateToPoint(p);
+            if (!serialController.IsOpen)
+                simulatorController.NavigateToPoint(p);
         }
 
         void serialController_WriteStuff(string s) {
             textBox_received.AppendText(s);
+        }
+
+        void serialController_DataSent(string s) {
+            if (checkBox1.Checked)
+                textBox_sent.AppendText(s);
         }
         private void button1_Click(object sender, EventArgs e) {
             textBox_received.Clear();
         }
 
         private void openSerialButton_Click(object sender, EventArgs e) {
+            simulatorController.NavigateToPoint(null);
             serialController.OpenPort(comSelectTextBox.Text);
         }
 
         #region Button press
         private void skickaManuelltKnapp_Click(object sender, EventArgs e) {
             try {
-                // Input is space-separated decimal numbers, one byte each, 0..255. A bad token,
-                // including one from a double space, aborts the rest of the line silently; bytes
-                // before it have already been sent. The box is cleared either way.
+                // Input is space-separated decimal numbers, one byte each, 0..255, sent as one
+                // command. A bad token, including one from a double space, aborts the line
+                // silently and nothing is sent. The box is cleared either way.
                 if (skickaManuelltInput.Text != "") {
                     string[] toBeSent = skickaManuelltInput.Text.Split(' ');
 
-                    for (int i = 0; i < toBeSent.Length; i++) {
-                        serialController.SendData(new byte[] { byte.Parse(toBeSent[i]) });
-                    }
+                    serialController.SendData(toBeSent.Select(s => byte.Parse(s)).ToArray());
                 }
             } catch { }
             skickaManuelltInput.Text = "";
@@ -89,7 +97,7 @@ namespace SerialKommunikationAgv {
 
         /// <summary>
         /// Both raw motor sliders are sent together on any scroll: motor 1 uses 1..127 and motor 2
-        /// uses 128..256, with midpoints 64 and 192. At 256 the byte cast wraps to 0.
+        /// uses 128..255, with midpoints 64 and 192.
         /// </summary>
         private void motor_scroll(object sender, EventArgs e) {
             serialController.SendData(Protocoll.RunMotorsRawDataToMotorController((byte)motor1_track.Value, (byte)motor2_track.Value));
@@ -97,16 +105,16 @@ namespace SerialKommunikationAgv {
 
 
         private void activatePositioningButton_Click(object sender, EventArgs e) {
-            serialController.SendData(new byte[] { 0x03, 0x04, 0x00, 0x0A });
+            serialController.SendData(Protocoll.ActivateLaserPositioning());
         }
 
         private void avaktiveraPositingingButton_Click(object sender, EventArgs e) {
-            serialController.SendData(new byte[] { 0x03, 0x04, 0x00, 0x09 });
+            serialController.SendData(Protocoll.ActivateLaserStandby());
 
         }
 
         private void maxProfileButton_Click(object sender, EventArgs e) {
-            serialController.SendData(new byte[] { 0x03, 0x04, 0x00, 0x0C });
+            serialController.SendData(Protocoll.ActivateLaserPositioningWithHighProfile());
         }
 
         /// <summary>
@@ -217,7 +225,7 @@ namespace SerialKommunikationAgv {
 
         /// <summary>
         /// Moving the playback slider unticks live updating so t_Tick stops overwriting the slider.
-        /// The four graphs are aligned to the map frame's time; graph5 is not.
+        /// The five graphs are aligned to the map frame's time.
         /// </summary>
         void trackBar1_Scroll(object sender, EventArgs e) {
             updatePositionTextBox.Checked = false;
@@ -226,6 +234,7 @@ namespace SerialKommunikationAgv {
             graph2.ShowTheTime(mapView1.GetViewTime());
             graph3.ShowTheTime(mapView1.GetViewTime());
             graph4.ShowTheTime(mapView1.GetViewTime());
+            graph5.ShowTheTime(mapView1.GetViewTime());
         }
 
         /// <summary>
