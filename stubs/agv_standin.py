@@ -14,7 +14,7 @@ NAMES = {0x01: ("Ping", ""), 0x02: ("SetServoPos", "BB"), 0x03: ("RunMotorsRawDa
          0x0C: ("ActivateLaserPositioningWithHighProfile", ""), 0x0D: ("RunServoWithoutAnimation", "BB"),
          0x0E: ("RotateHere", "<i"), 0x0F: ("SetRegulatorParameters", "<fff"), 0x10: ("EmergencyStop", ""),
          0x11: ("RunMotorsPercent", "bb"), 0x12: ("ActivateReflectorReporting", "")}
-FULL_SPEED = 250.0  # mm/s at 100 %
+FULL_SPEED = 250.0  # mm/s at 100 %; from about 400 the regulator, at ten reports a second, turns past its heading
 WHEEL_BASE = 400.0  # mm, as AgvModel
 
 
