@@ -15,12 +15,12 @@ namespace System.IO.Ports
         volatile bool open;
         List<byte> received = new List<byte>();
 
-        public string PortName { get; set; } = "COM1";
-        public int BaudRate { get; set; } = 9600;
-        public int DataBits { get; set; } = 8;
-        public StopBits StopBits { get; set; } = StopBits.One;
-        public Parity Parity { get; set; } = Parity.None;
-        public int ReadBufferSize { get; set; } = 4096;
+        public string PortName { get; set; }
+        public int BaudRate { get; set; }
+        public int DataBits { get; set; }
+        public StopBits StopBits { get; set; }
+        public Parity Parity { get; set; }
+        public int ReadBufferSize { get; set; }
 
         public event SerialDataReceivedEventHandler DataReceived;
 

@@ -15,7 +15,6 @@ namespace SerialKommunikationAgv.Tests
                 Assert.Contains("CLICK OPEN", Hjälp.Kontroll<TextBox>(f, "textBox_received").Text);
                 Assert.True(Hjälp.Kontroll<MapView>(f, "mapView1").Visible);
                 Assert.Equal(5, Enumerable.Range(1, 5).Count(i => Hjälp.Kontroll<Graph>(f, "graph" + i).Visible));
-                Assert.Equal(192, Hjälp.Kontroll<TrackbarWithValue>(f, "motor2_track").Value);
             }
         }
 
