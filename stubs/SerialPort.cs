@@ -92,7 +92,11 @@ namespace System.IO.Ports
                     continue;
                 int n = reader.Read(buffer, 0, buffer.Length);
                 if (n <= 0)
+                {
+                    // The AGV's side has hung up: the pty reads as ended and poll no longer waits.
+                    Thread.Sleep(100);
                     continue;
+                }
                 lock (received)
                 {
                     for (int i = 0; i < n; i++)
