@@ -185,10 +185,9 @@ namespace SerialKommunikationAgv
                         Int16 rot = BitConverter.ToInt16(readBuffer.ToArray(), 11);
                         agv.position.x = posX;
                         agv.position.y = posY;
-                        // rot is read so that 16384 means 90 degrees, and rot * 90 / 16384 is
-                        // integer division, so the angle is cut to whole degrees before the radian
-                        // conversion. For example, rot = 16384 gives 90°, which becomes π/2 + π.
-                        agv.rotation = (rot * 90 / 16384) * (float)Math.PI / 180f + (float)Math.PI;
+                        // rot is read so that 16384 means 90 degrees. For example, rot = 16384
+                        // gives 90°, which becomes π/2 + π.
+                        agv.rotation = (rot * 90f / 16384) * (float)Math.PI / 180f + (float)Math.PI;
                         Byte badeffektiv = readBuffer[13];
                         Byte reflexer = readBuffer[14];
 
@@ -223,8 +222,8 @@ namespace SerialKommunikationAgv
                 }
 
                 // This runs for every type, including unknown ones, so each frame is consumed
-                // exactly once.
-                readBuffer.RemoveRange(0, packetLength);
+                // exactly once, with its trailing XOR byte, and the next frame is read at once.
+                readBuffer.RemoveRange(0, packetLength + 1);
             }
         }
 

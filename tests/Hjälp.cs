@@ -111,10 +111,15 @@ namespace SerialKommunikationAgv.Tests
         /// </summary>
         public void Skicka(AgvToPc typ, params byte[] data)
         {
+            SkickaRått(Ram(typ, data));
+        }
+
+        public static byte[] Ram(AgvToPc typ, params byte[] data)
+        {
             List<byte> ram = new List<byte> { 0x03, (byte)(data.Length + 3), (byte)typ };
             ram.AddRange(data);
             ram.Add(ram.Aggregate((a, b) => (byte)(a ^ b)));
-            SkickaRått(ram.ToArray());
+            return ram.ToArray();
         }
 
         public void SkickaRått(params byte[] bytes)
@@ -125,7 +130,12 @@ namespace SerialKommunikationAgv.Tests
 
         public void Position(int x, int y, short vinkel, byte reflektorer)
         {
-            Skicka(AgvToPc.REPORTPOSITION, BitConverter.GetBytes(x).Concat(BitConverter.GetBytes(y))
+            SkickaRått(PositionsRam(x, y, vinkel, reflektorer));
+        }
+
+        public static byte[] PositionsRam(int x, int y, short vinkel, byte reflektorer)
+        {
+            return Ram(AgvToPc.REPORTPOSITION, BitConverter.GetBytes(x).Concat(BitConverter.GetBytes(y))
                 .Concat(BitConverter.GetBytes(vinkel)).Concat(new byte[] { 100, reflektorer }).ToArray());
         }
 

@@ -164,7 +164,7 @@ namespace SerialKommunikationAgv.Tests
         }
 
         [Fact]
-        public void Läsaren_SynkarOmEfterSkräpNollängdOchOkändTyp()
+        public void Läsaren_SynkarOmEfterSkräpNollängdOchOkändTyp_TarFleraRamarIEnLäsning()
         {
             using (AgvSida agv = new AgvSida())
             {
@@ -181,6 +181,8 @@ namespace SerialKommunikationAgv.Tests
                     agv.Position(700, 300, 0, 3);
                     return modell.position.x == 700;
                 }));
+                agv.SkickaRått(AgvSida.PositionsRam(800, 0, 0, 3).Concat(AgvSida.PositionsRam(900, 0, 0, 3)).ToArray());
+                Assert.True(Hjälp.Pumpa(() => modell.position.x == 900));
                 styrning.ClosePort();
             }
         }
