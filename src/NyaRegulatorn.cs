@@ -51,6 +51,8 @@ namespace SerialKommunikationAgv
 			distSpeedMedel.Reset();
 			rotRegulator.Reset();
 			framRegulator.Reset();
+			rotOut = framOut = 0;
+			previousDist = previousAngle = previousDV = 0;
 		}
 
 
@@ -70,12 +72,13 @@ namespace SerialKommunikationAgv
 			float dv = currentAngle - previousAngle;
 
 
-			previousDV = dv;
 			dv = Math.Max(Math.Min(dv, previousDV + 5), previousDV - 5);
+			previousDV = dv;
 
 			float rotSpeed = dv / dt;
 
-			// Wraps across ±180: a step from 350 to 10 gives -340, read as +20.
+			// The step is kept within 5 degrees of the previous one, so a jump from 350 to 10 after
+			// a still step counts as -5; a step still past ±180 wraps, -340 read as +20.
 			if (Math.Abs(dv) > 180)
 				rotSpeed = (dv - Math.Sign(dv) * 360) / dt;
 

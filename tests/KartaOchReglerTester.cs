@@ -119,15 +119,23 @@ namespace SerialKommunikationAgv.Tests
         }
 
         [Fact]
-        public void Reglera_SvängerMotMåletTillVänster_StannarVidMålet()
+        public void Reglera_SvängerMotMåletTillVänster_StannarVidMålet_VinkelsprångBegränsas_ResetBörjarOm()
         {
             NyaRegulatorn.Reset();
-            NyaRegulatorn.rotOut = NyaRegulatorn.framOut = 0;
+            Vector2 rakt = NyaRegulatorn.Reglera(new Vector2(0, 0), new Vector2(1000, 0), 0, 1f);
             Vector2 u = NyaRegulatorn.Reglera(new Vector2(0, 0), new Vector2(0, 1000), 0, 0.01f);
             Assert.True(u.y > u.x, "höger hjul " + u.y + " ska gå fortare än vänster " + u.x);
 
             u = NyaRegulatorn.Reglera(new Vector2(0, 0), new Vector2(10, 0), 0, 0.01f);
             Assert.Equal(0, u.Length());
+
+            // A jump of 90 degrees after still steps counts as 5, averaged over 15 steps.
+            NyaRegulatorn.Reglera(new Vector2(0, 0), new Vector2(0, 1000), 90, 1f);
+            Assert.Equal(5f / 15, NyaRegulatorn.avgRotSpeed, 4);
+
+            NyaRegulatorn.Reset();
+            u = NyaRegulatorn.Reglera(new Vector2(0, 0), new Vector2(1000, 0), 0, 1f);
+            Assert.Equal(new[] { rakt.x, rakt.y }, new[] { u.x, u.y });
         }
 
         [Fact]
