@@ -12,7 +12,7 @@ namespace SerialKommunikationAgv {
         Timer manuellStyrningUppdaterare = new Timer();
         AgvModel agv = new AgvModel();
 
-        ArmControlForm armController = new ArmControlForm();
+        ArmControlForm armController = null;
 
         public Form1() {
             InitializeComponent();
@@ -262,7 +262,8 @@ namespace SerialKommunikationAgv {
         }
 
         private void armControlButton_Click(object sender, EventArgs e) {
-            if (armController != null) {
+            // One arm window is reused; a closed one is disposed, so the next click makes a new one.
+            if (armController == null || armController.IsDisposed) {
                 armController = new ArmControlForm();
                 armController.MoveTheArm += new SerialKommunikationAgv.ArmControlForm.SendDataDlg(armController_MoveTheArm);
             }
