@@ -42,6 +42,7 @@ namespace SerialKommunikationAgv
             t.Interval = 15;
             t.Tick += new EventHandler(t_Tick);
             t.Start();
+            Disposed += (sender, e) => t.Dispose();
         }
 
         void t_Tick(object sender, EventArgs e)
@@ -168,9 +169,11 @@ namespace SerialKommunikationAgv
 
             g.Transform = new Matrix();
 
-            g.DrawString((v0 / Math.PI * 180).ToString("0.000"), new Font("verdana", 10), Brushes.Black, 20, 20);
-            g.DrawString((v1 / Math.PI * 180).ToString("0.000"), new Font("verdana", 10), Brushes.Black, 20, 30);
-            g.DrawString((v2 / Math.PI * 180).ToString("0.000"), new Font("verdana", 10), Brushes.Black, 20, 40);
+            Font font = new Font("verdana", 10);
+            g.DrawString((v0 / Math.PI * 180).ToString("0.000"), font, Brushes.Black, 20, 20);
+            g.DrawString((v1 / Math.PI * 180).ToString("0.000"), font, Brushes.Black, 20, 30);
+            g.DrawString((v2 / Math.PI * 180).ToString("0.000"), font, Brushes.Black, 20, 40);
+            font.Dispose();
         }
 
         double Sin(double v){ return Math.Sin(v); }

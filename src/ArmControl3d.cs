@@ -67,6 +67,7 @@ namespace SerialKommunikationAgv
             t.Interval = 20;
             t.Tick += new EventHandler(t_Tick);
             t.Start();
+            Disposed += (sender, e) => t.Dispose();
 
             pictureBox1.MouseMove += new MouseEventHandler(pictureBox1_MouseMove);
             pictureBox1.MouseDown += new MouseEventHandler(pictureBox1_MouseDown);
@@ -243,11 +244,13 @@ namespace SerialKommunikationAgv
                 v8, v8 + new Vector4(0, 20, 0, 0), v9, v9 + new Vector4(0, 40, 0, 0));
 
             g.Transform = new Matrix();
-            g.DrawString("v3: " + (v3 * 180 / Math.PI).ToString("0.000"), new Font("verdana", 10), Brushes.Black, 20, 20);
-            g.DrawString("v2: " + (v2 * 180 / Math.PI).ToString("0.000"), new Font("verdana", 10), Brushes.Black, 20, 30);
-            g.DrawString("v1: " + (v1 * 180 / Math.PI).ToString("0.000"), new Font("verdana", 10), Brushes.Black, 20, 40);
+            Font font = new Font("verdana", 10);
+            g.DrawString("v3: " + (v3 * 180 / Math.PI).ToString("0.000"), font, Brushes.Black, 20, 20);
+            g.DrawString("v2: " + (v2 * 180 / Math.PI).ToString("0.000"), font, Brushes.Black, 20, 30);
+            g.DrawString("v1: " + (v1 * 180 / Math.PI).ToString("0.000"), font, Brushes.Black, 20, 40);
             g.DrawString("x,y,z: " + v9.x.ToString("0.") + " " + v9.y.ToString("0.") + " " + v9.z.ToString("0."), 
-                new Font("verdana", 10), Brushes.Black, 200, 40);
+                font, Brushes.Black, 200, 40);
+            font.Dispose();
         }
 
         Matrix4 ProjectionMatrix(float fov)
@@ -323,11 +326,11 @@ namespace SerialKommunikationAgv
             Pen p = new Pen(Brushes.Black, 4);
             foreach(List<PointF> l in lines)
             {
-                // Strokes with two or fewer points are skipped, even though DrawLines needs only
-                // two.
-                if (l.Count>2)
+                // DrawLines needs two points, so shorter strokes are skipped.
+                if (l.Count>1)
                     g.DrawLines(p, l.ToArray());
             }
+            p.Dispose();
 
             g.FillEllipse(Brushes.Red, z - 3, y-3, 6, 6);
         }

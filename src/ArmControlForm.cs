@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SerialKommunikationAgv
@@ -97,11 +98,11 @@ namespace SerialKommunikationAgv
             try
             {
                 // Setting the slider values here does not raise Scroll, so the servos are not
-                // commanded twice. Any error, such as a value below the slider minimum, is
-                // swallowed.
+                // commanded twice. Servo 3 from the 3D view can fall below the slider minimum,
+                // where its slider stops.
                 servoControllers[1].Value = servo1;
                 servoControllers[2].Value = servo2;
-                servoControllers[3].Value = servo3;
+                servoControllers[3].Value = Math.Max(servo3, servoControllers[3].Minimum);
                 armControl3d1.v3 = v3rad;
                 armControl3d1.v2 = v2rad;
                 armControl3d1.V1 = v1rad;
@@ -136,10 +137,10 @@ namespace SerialKommunikationAgv
 		private void button1_Click(object sender, EventArgs e)
 		{
 			string s = this.textBox1.Text;
-			// The text must hold four comma-separated numbers from 0 to 255. Fewer entries or
-			// non-numbers throw an exception. Values after an invalid one are not sent, but
-			// earlier ones already have been.
+			// The text must hold four comma-separated numbers from 0 to 255; else nothing is sent.
 			string[] sl = s.Split(',');
+			if (sl.Length < 4 || !sl.Take(4).All(t => Byte.TryParse(t, out _)))
+				return;
 			for (byte a = 0; a < 4; a++)
 			{
                 SendDataToAgv(Protocoll.SetServoPos(a, Byte.Parse(sl[a])));
@@ -149,6 +150,8 @@ namespace SerialKommunikationAgv
 		{
 			string s = this.textBox2.Text;
 			string[] sl = s.Split(',');
+			if (sl.Length < 4 || !sl.Take(4).All(t => Byte.TryParse(t, out _)))
+				return;
 			for (byte a = 0; a < 4; a++)
 			{
                 SendDataToAgv(Protocoll.SetServoPos(a, Byte.Parse(sl[a])));
@@ -159,6 +162,8 @@ namespace SerialKommunikationAgv
         {
 			string s = this.textBox3.Text;
 			string[] sl = s.Split(',');
+			if (sl.Length < 4 || !sl.Take(4).All(t => Byte.TryParse(t, out _)))
+				return;
 			for (byte a = 0; a < 4; a++)
 			{
                 SendDataToAgv(Protocoll.SetServoPos(a, Byte.Parse(sl[a])));
