@@ -71,6 +71,7 @@ namespace SerialKommunikationAgv
 			// Shifts the offset so the world point under the cursor stays under it after the zoom.
 			offset.x += e.X / scale.x - e.X / oldS.x;
 			offset.y += e.Y / scale.y - e.Y / oldS.y;
+			Refresh();
         }
 
         internal void UpdateAndSaveFrame()
@@ -130,6 +131,7 @@ namespace SerialKommunikationAgv
 			m.Scale(scale.x, scale.y);
 			m.Translate(offset.x, offset.y);
 			gr.Transform = m;
+			m.Dispose();
 
 			
 			if (regleraTill != null)
@@ -164,6 +166,7 @@ namespace SerialKommunikationAgv
 				PointF[] points = new PointF[] { new PointF(-1, -1), new PointF(-1, 1), new PointF(1, 1), new PointF(1, -1), new PointF(-1, -1), new PointF(-1, 0), new PointF(1, 0) };
 
 				agvM.TransformPoints(points);
+				agvM.Dispose();
 
 				gr.DrawPolygon(Pens.Black, points);
 
@@ -180,6 +183,7 @@ namespace SerialKommunikationAgv
 			arr.EndCap = LineCap.ArrowAnchor;
 			gr.DrawLine(arr, 0, 0, 100, 0);
 			gr.DrawLine(arr, 0, 0, 0, 100);
+			arr.Dispose();
 
 		}
 
