@@ -76,15 +76,7 @@ namespace SerialKommunikationAgv
     }
     class AgvControllerSerial : AgvController
     {
-        SimpleEvent m;
-        public event SimpleEvent TimeToRegulate
-        {
-            // Add and remove are synchronized so handlers can be attached from any thread.
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { m += value; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { m -= value; }
-        }
+        public event SimpleEvent TimeToRegulate;
         public delegate void SimpleEvent();
 
         SerialPort serialPort = new SerialPort();

@@ -27,13 +27,7 @@ namespace SerialKommunikationAgv
 		/// </summary>
 		public delegate void SendDataDlg(byte[] data);
 
-		public event SendDataDlg MoveTheArm
-		{
-			add { c += value; }
-			remove { c -= value; }
-		}
-
-		SendDataDlg c;
+		public event SendDataDlg MoveTheArm;
 		
 		private TrackbarWithValue[] servoControllers = new TrackbarWithValue[4];
 
@@ -116,8 +110,8 @@ namespace SerialKommunikationAgv
         }
         void SendDataToAgv(byte[] data)
         {
-            if (c != null)
-                c(data);
+            if (MoveTheArm != null)
+                MoveTheArm(data);
         }
 		private void plockaKnapp_click(object sender, EventArgs e)
 		{
