@@ -61,7 +61,7 @@ namespace SerialKommunikationAgv
             index++;
             if (index == oldData.Length)
                 index = 0;
-            return sum / (float)oldData.Length;
+            return sum / oldData.Length;
         }
 
         internal void Reset()
@@ -261,7 +261,7 @@ namespace SerialKommunikationAgv
                 // large dt.
                 float dt = 999999;
                 if (!stopwatch.IsRunning) stopwatch.Start();
-                else dt = (float)stopwatch.ElapsedMilliseconds/1000f;
+                else dt = stopwatch.ElapsedMilliseconds/1000f;
                 Vector2 settings = NyaRegulatorn.Reglera(agv.position, regleraTill, agv.rotation*180f/(float)Math.PI, dt);
                 // Restarting here makes the next dt the time between two position reports.
                 stopwatch.Reset();

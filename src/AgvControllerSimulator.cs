@@ -82,8 +82,8 @@ namespace SerialKommunikationAgv {
                 nx = transform.TransformVector(nx).GetNormalized();
 				// world space
 
-				float forceNX = (float)vel.Dot(nx) * 0.3f;
-                float forceNY = (float)vel.Dot(ny) * 0.98f;
+				float forceNX = vel.Dot(nx) * 0.3f;
+                float forceNY = vel.Dot(ny) * 0.98f;
 
                 var nf = new Vector2(forceNX, forceNY);
                 // Below this speed no friction is added, which avoids normalising a near-zero

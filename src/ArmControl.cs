@@ -89,9 +89,8 @@ namespace SerialKommunikationAgv
      
         void Calculate(float x, float y)
         {
-            // This is just l1+l2, which is 350. Targets farther away are pulled onto the circle of
-            // full reach.
-            float max = (float)Math.Sqrt((l1 + l2) * (l1 + l2));
+            // Targets farther away than the full reach l1+l2 are pulled onto its circle.
+            float max = l1 + l2;
             float s = (float)Math.Sqrt(x * x + y * y);
             if (s > max)
             {
@@ -156,7 +155,7 @@ namespace SerialKommunikationAgv
             // The elbow angle is measured from the upper arm folded back, so v1 equal to pi gives
             // a straight arm.
             float x2 = x1 + l2 * (float)Math.Cos(v2 + v1 - Math.PI), y2 = y1 + l2*(float)Math.Sin(v2+v1-Math.PI);
-            float x3 = x2 + l3 * (float)Math.Cos((v2 + v1 + v0)), y3 = y2 + l3 * (float)Math.Sin(v2 + v1 + v0);
+            float x3 = x2 + l3 * (float)Math.Cos(v2 + v1 + v0), y3 = y2 + l3 * (float)Math.Sin(v2 + v1 + v0);
             
             g.DrawLine(Pens.Black, 0, 0, x1, y1);
             g.DrawLine(Pens.Black, x1, y1, x2, y2);

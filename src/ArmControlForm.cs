@@ -53,8 +53,7 @@ namespace SerialKommunikationAgv
 				txt.Scroll += (sender, e) => 
 				{
 				    var sc = sender as TrackbarWithValue;
-					var data = Protocoll.SetServoPos((byte)sc.Tag, (byte)sc.Value);
-					SendDataToAgv(data);
+					SendDataToAgv(Protocoll.SetServoPos((byte)sc.Tag, (byte)sc.Value));
                 };
 				groupBox1.Controls.Add(txt);
 				txt.Location = new System.Drawing.Point(10, (a * 40) + 15);

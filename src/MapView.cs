@@ -192,8 +192,7 @@ namespace SerialKommunikationAgv
 		/// </summary>
 		public Vector2 ScreenToWorld(int x, int y)
 		{
-			Vector2 v = new Vector2(x / scale.x - offset.x, y / scale.y - offset.y);
-			return v;
+			return new Vector2(x / scale.x - offset.x, y / scale.y - offset.y);
 		}
 
         private void MapView_MouseClick(object sender, MouseEventArgs e)
