@@ -141,9 +141,9 @@ namespace SerialKommunikationAgv
         void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             // Before new bytes are added, leading bytes are dropped until the buffer starts with
-            // the start byte 3. Everything past 50 bytes is also dropped so a lost sync cannot
+            // the start byte. Everything past 50 bytes is also dropped so a lost sync cannot
             // grow the list.
-            while (readBuffer.Count > 50 || (readBuffer.Count > 0 && readBuffer[0] != 3))
+            while (readBuffer.Count > 50 || (readBuffer.Count > 0 && readBuffer[0] != Protocoll.STARTBYTE))
             {
                 readBuffer.RemoveAt(0); // massa skräp i början, ta bort till vi har koll
             }
@@ -153,7 +153,7 @@ namespace SerialKommunikationAgv
             readBuffer.AddRange(data); // lägg till resten i vårt eget smt
 
             // Kolla om vi har fler kommandon i bufferten som inte är lästa än
-            while (readBuffer.Count > 2 && readBuffer[0] == 3 && readBuffer.Count - 1 >= readBuffer[1])
+            while (readBuffer.Count > 2 && readBuffer[0] == Protocoll.STARTBYTE && readBuffer.Count - 1 >= readBuffer[1])
             {
                 byte packetLength = readBuffer[1];
                 // A length of 0 would make RemoveRange remove nothing and loop forever, so only

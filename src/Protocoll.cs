@@ -9,7 +9,7 @@ namespace SerialKommunikationAgv
     /// </summary>
     static class Protocoll
     {
-        const byte STARTBYTE = 0x03;
+        public const byte STARTBYTE = 0x03;
 
         /// <summary>
         /// Frame: start byte, total length, id, data, checksum. Three data bytes give length 7. The
