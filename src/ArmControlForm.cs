@@ -41,30 +41,30 @@ namespace SerialKommunikationAgv
 			
 			for (byte a = 0; a < 4; a++)
 			{
-				TrackbarWithValue txt = new TrackbarWithValue();
-				servoControllers[a] = txt;
+				TrackbarWithValue servoController = new TrackbarWithValue();
+				servoControllers[a] = servoController;
 			    // Sliders cover servo values 30..255. The Tag holds the servo index that is sent
 			    // on scroll.
-			    txt.Minimum = 30;
-                txt.Maximum = 255;
+			    servoController.Minimum = 30;
+                servoController.Maximum = 255;
 
-                txt.Value = 150;
-				txt.Tag = a;
-				txt.Scroll += (sender, e) => 
+                servoController.Value = 150;
+				servoController.Tag = a;
+				servoController.Scroll += (sender, e) => 
 				{
 				    var sc = sender as TrackbarWithValue;
 					SendDataToAgv(Protocoll.SetServoPos((byte)sc.Tag, (byte)sc.Value));
                 };
-				groupBox1.Controls.Add(txt);
-				txt.Location = new System.Drawing.Point(10, (a * 40) + 15);
+				groupBox1.Controls.Add(servoController);
+				servoController.Location = new System.Drawing.Point(10, (a * 40) + 15);
 			}
 			this.armControl1.ServosMoved += armControl1_ServosMoved;
             this.armControl3d1.ServosMoved += armControl1_ServosMoved;
 	
 		}
-        float r2d(float d)
+        float r2d(float rad)
         {
-            return d * 180f / (float)Math.PI;
+            return rad * 180f / (float)Math.PI;
         }
 		byte GetServoTime(float v1, float v2, float t1, float t2, float desiredAngle)
         {

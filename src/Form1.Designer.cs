@@ -48,7 +48,7 @@ namespace SerialKommunikationAgv {
             this.mapView1 = new SerialKommunikationAgv.MapView();
             this.graph5 = new SerialKommunikationAgv.Graph();
             this.trackBar1 = new System.Windows.Forms.TrackBar();
-            this.updatePositionTextBox = new System.Windows.Forms.CheckBox();
+            this.updatePositionCheckBox = new System.Windows.Forms.CheckBox();
             this.graph4 = new SerialKommunikationAgv.Graph();
             this.graph3 = new SerialKommunikationAgv.Graph();
             this.graph2 = new SerialKommunikationAgv.Graph();
@@ -312,18 +312,18 @@ namespace SerialKommunikationAgv {
             this.trackBar1.Size = new System.Drawing.Size(366, 45);
             this.trackBar1.TabIndex = 33;
             // 
-            // updatePositionTextBox
+            // updatePositionCheckBox
             // 
-            this.updatePositionTextBox.AutoSize = true;
-            this.updatePositionTextBox.Checked = true;
-            this.updatePositionTextBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.updatePositionTextBox.Location = new System.Drawing.Point(627, 486);
-            this.updatePositionTextBox.Name = "updatePositionTextBox";
-            this.updatePositionTextBox.Size = new System.Drawing.Size(100, 17);
-            this.updatePositionTextBox.TabIndex = 34;
-            this.updatePositionTextBox.Text = "Update position";
-            this.updatePositionTextBox.UseVisualStyleBackColor = true;
-            this.updatePositionTextBox.CheckedChanged += new System.EventHandler(this.updatePositionTextBox_CheckedChanged);
+            this.updatePositionCheckBox.AutoSize = true;
+            this.updatePositionCheckBox.Checked = true;
+            this.updatePositionCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.updatePositionCheckBox.Location = new System.Drawing.Point(627, 486);
+            this.updatePositionCheckBox.Name = "updatePositionCheckBox";
+            this.updatePositionCheckBox.Size = new System.Drawing.Size(100, 17);
+            this.updatePositionCheckBox.TabIndex = 34;
+            this.updatePositionCheckBox.Text = "Update position";
+            this.updatePositionCheckBox.UseVisualStyleBackColor = true;
+            this.updatePositionCheckBox.CheckedChanged += new System.EventHandler(this.updatePositionCheckBox_CheckedChanged);
             // 
             // graph4
             // 
@@ -473,7 +473,7 @@ namespace SerialKommunikationAgv {
             this.Controls.Add(this.kpRotTrack);
             this.Controls.Add(this.openSerialButton);
             this.Controls.Add(this.stopButton);
-            this.Controls.Add(this.updatePositionTextBox);
+            this.Controls.Add(this.updatePositionCheckBox);
             this.Controls.Add(this.trackBar1);
             this.Controls.Add(this.graph5);
             this.Controls.Add(this.graph4);
@@ -536,7 +536,7 @@ namespace SerialKommunikationAgv {
         private Graph graph5;
         private Graph graph1;
         private System.Windows.Forms.TrackBar trackBar1;
-        private System.Windows.Forms.CheckBox updatePositionTextBox;
+        private System.Windows.Forms.CheckBox updatePositionCheckBox;
         private System.Windows.Forms.Button stopButton;
         private Graph graph2;
         private Graph graph3;

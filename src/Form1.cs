@@ -197,7 +197,7 @@ namespace SerialKommunikationAgv {
         /// slider to the newest frame. If there are no frames, the values set here would be -1.
         /// </summary>
         void t_Tick(object sender, EventArgs e) {
-            if (updatePositionTextBox.Checked) {
+            if (updatePositionCheckBox.Checked) {
                 mapView1.UpdateAndSaveFrame();
                 trackBar1.Maximum = mapView1.GetNrOfFrames() - 1;
                 trackBar1.Value = mapView1.GetNrOfFrames() - 1;
@@ -212,8 +212,8 @@ namespace SerialKommunikationAgv {
         /// Re-enabling live updating clears all graphs and recorded map frames, so playback history
         /// is lost.
         /// </summary>
-        private void updatePositionTextBox_CheckedChanged(object sender, EventArgs e) {
-            if (updatePositionTextBox.Checked) {
+        private void updatePositionCheckBox_CheckedChanged(object sender, EventArgs e) {
+            if (updatePositionCheckBox.Checked) {
                 graph1.Reset();
                 graph2.Reset();
                 graph3.Reset();
@@ -228,7 +228,7 @@ namespace SerialKommunikationAgv {
         /// The five graphs are aligned to the map frame's time.
         /// </summary>
         void trackBar1_Scroll(object sender, EventArgs e) {
-            updatePositionTextBox.Checked = false;
+            updatePositionCheckBox.Checked = false;
             mapView1.ShowFrame(trackBar1.Value);
             graph1.ShowTheTime(mapView1.GetViewTime());
             graph2.ShowTheTime(mapView1.GetViewTime());

@@ -65,7 +65,7 @@ namespace SerialKommunikationAgv.Tests
             {
                 MapView karta = Hjälp.Kontroll<MapView>(f, "mapView1");
                 TrackBar spelare = Hjälp.Kontroll<TrackBar>(f, "trackBar1");
-                CheckBox uppdatera = Hjälp.Kontroll<CheckBox>(f, "updatePositionTextBox");
+                CheckBox uppdatera = Hjälp.Kontroll<CheckBox>(f, "updatePositionCheckBox");
                 Graph graph5 = Hjälp.Kontroll<Graph>(f, "graph5");
                 Assert.True(Hjälp.Pumpa(() => karta.GetNrOfFrames() >= 3));
 
